@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SwipeController : MonoBehaviour
+{
+    [NonSerialized]
+    private static float MIN_SWIPE_LENGTH = 50;
+    private Mitarix_Hero hero;
+    private LineRenderer m_lLineRenderer;
+    private int numberOfPoints;
+    private Camera cinemaCamera;
+    private Touch currentTouch;
+
+    public virtual void OnEnable()
+    {
+        // Objects are looked up by name on every enable. If one is missing, the GetComponent call
+        // throws.
+        hero = (Mitarix_Hero) GameObject.Find("Hero").GetComponent(typeof(Mitarix_Hero));
+        m_lLineRenderer = (LineRenderer) GetComponent(typeof(LineRenderer));
+        cinemaCamera = (Camera) GameObject.Find("Cinema Camera").GetComponent(typeof(Camera));
+        SwipeController controller = this;
+        Touch emptyTouch = new Touch();
+        controller.currentTouch = emptyTouch;
+    }
+
+    public virtual void Update()
+    {
+        var touchpos = getTouchPosition();
+        // x > 0 is the touching test, because getTouchPosition returns zero when no touch is on
+        // the right half.
+        if (touchpos.x > 0)
+        {
+            // Each frame with a touch appends one vertex, so the trail grows until the touch ends.
+            numberOfPoints++;
+            m_lLineRenderer.SetVertexCount(numberOfPoints);
+            var v3 = new Vector3(0, 0, 0);
+            v3 = touchpos;
+            // z = 1 places the point one unit in front of the camera.
+            v3.z = 1;
+            var vector = cinemaCamera.ScreenToWorldPoint(v3);
+            m_lLineRenderer.SetPosition(numberOfPoints - 1, vector);
+        }
+        else
+        {
+            numberOfPoints = 0;
+            m_lLineRenderer.SetVertexCount(0);
+        }
+    }
+
+    public virtual Vector2 getTouchPosition()
+    {
+        var i = 0;
+        for (; i < Input.touches.Length; i++)
+        {
+            var t = Input.touches[i];
+            if (t.phase != TouchPhase.Ended)
+                if (!(t.position.x <= Screen.width / 2))
+                    return t.position;
+        }
+        return Vector2.zero;
+    }
+}

@@ -562,6 +562,27 @@ public class Mitarix_ShadowGod : MonoBehaviour
 	{
 		instance = this;
 	}
+	public virtual Mitarix_Shadow Request(Transform t)
+	{
+		returnShadow = null;
+		for (int ii = 0; ii < allShadows.Length; ii++)
+		{
+			if (allShadows[ii].available)
+			{
+				returnShadow = allShadows[ii];
+				returnShadow.gameObject.SetActive(true);
+				returnShadow.available = false;
+				returnShadow.myHero = t;
+				break;
+			}
+		}
+		return returnShadow;
+	}
+	public virtual void Drop(Mitarix_Shadow s)
+	{
+		s.available = true;
+		s.gameObject.SetActive(false);
+	}
 }
 [System.Serializable]
 public class Mitarix_Skin : MonoBehaviour

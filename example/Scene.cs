@@ -80,7 +80,7 @@ public static class Scene
 		zombie.myArt = Art("ZombieArt", "zombie").gameObject;
 		zombie.hayImpact = new AudioClip("hay", 1);
 
-		var mino = At(Add<Mitarix_Boss2>("Minotaur", typeof(Rigidbody2D)).gameObject, 1120, 0).GetComponent<Mitarix_Boss2>();
+		var mino = At(Add<Mitarix_Boss2>("Minotaur", typeof(Rigidbody2D), typeof(Collider2D)).gameObject, 1120, 0).GetComponent<Mitarix_Boss2>();
 		mino.runSpeed = 40;
 		mino.lives = 3;
 		mino.gib = Off(Add<Mitarix_Minogib>("MinoGib"));

@@ -152,6 +152,7 @@ public class Mitarix_Pickable : MonoBehaviour
 	public virtual IEnumerator CountDown2()
 	{
 		timerr = Time.time;
+		available = false;
 		myGO.layer = 31;
 		while (Time.time - timerr < 0.7f)
 		{

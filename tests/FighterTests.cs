@@ -110,6 +110,10 @@ public class FighterTests : Game
 		Assert.Same(pick.transform, Mitarix_PickableGod.instance.floorItemT);
 		Run("frames 1");
 		Assert.Equal(y + 1000, Spear.transform.position.y, 0);
+		Run("frames 1130");
+		Assert.True(pick.activeSelf);
+		Run("frames 20");
+		Assert.False(pick.activeSelf);
 	}
 
 	[Fact]

@@ -91,6 +91,7 @@ public static class Program
 		if (t == typeof(bool)) return bool.Parse(s);
 		if (t.IsEnum) return Enum.Parse(t, s, true);
 		if (t == typeof(Sprite)) return new Sprite(s);
+		if (t == typeof(AudioClip)) return new AudioClip(s, 1);
 		if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color))
 		{
 			var f = s.Split(',').Select(float.Parse).ToArray();

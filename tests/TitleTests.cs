@@ -74,7 +74,6 @@ public class TitleTests : Game
 	public void OnlyOneMusicLivesOn()
 	{
 		Run("frames 1");
-		var first = Mitarix_Music.instance;
 		var menu = NewMusic("Menu2", true);
 		Run("frames 1");
 		Assert.Null(Obj("Music"));

@@ -21,8 +21,10 @@ namespace UnityEngine
 		internal static bool loaded;
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
+		// Unloads the scene: what it held is destroyed.
 		public static void Reset()
 		{
+			foreach (var g in objects.ToArray()) g.Gone();
 			objects.Clear(); routines.Clear(); doomed.Clear(); held.Clear(); heldBefore.Clear(); touches.Clear();
 			loaded = false; errors = 0; Time.time = 0; Input.touches = new Touch[0];
 			Screen.width = 1280; Screen.height = 720;
@@ -140,8 +142,8 @@ namespace UnityEngine
 			return ps.Length == args.Length && ps.Zip(args, (p, a) => a == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(a)).All(x => x);
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours(bool started) =>
-			objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>().Where(b => !started || b.started);
+		static IEnumerable<MonoBehaviour> Behaviours(bool startedOnly) =>
+			objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>().Where(b => !startedOnly || b.started);
 
 		static bool Runs(MonoBehaviour b, bool disabledToo = false) => !b.destroyed && b.gameObject.activeSelf && (disabledToo || b.enabled);
 

@@ -57,7 +57,7 @@ public static class Program
 				default: Console.WriteLine("unknown command " + a[0]); break;
 			}
 		}
-		catch (Exception e) when (!(e is TargetInvocationException))
+		catch (Exception e)
 		{
 			Console.WriteLine($"{line}: {e.Message}");
 		}

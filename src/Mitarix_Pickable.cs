@@ -116,7 +116,7 @@ public class Mitarix_Pickable : MonoBehaviour
 
 	public virtual IEnumerator RemoveIt()
 	{
-		if (epicSomething) yield break;
+		if (epicSomething || available) yield break;
 		Mitarix_Gamegod.instance.player1script.EpicEquip(mySprite.sprite);
 		picked = true;
 		Mitarix_ShadowGod.instance.Drop(myShadow);

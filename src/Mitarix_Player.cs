@@ -101,7 +101,7 @@ public class Mitarix_Player : MonoBehaviour
 			myHero.ricochetOff = false;
 		}
 		target = myEnemy.myTransform;
-		if (targetPosition.x >= myHero.myTransform.position.x)
+		if (target.position.x >= myHero.myTransform.position.x)
 		{
 			canFlip = true;
 			flipped = false;

@@ -46,7 +46,7 @@ public class Mitarix_Spear : MonoBehaviour
     
     public virtual void Update()
     {
-        if (flying)
+        if (flying && !killed)
             myGO.layer = 13;
     }
 
@@ -263,10 +263,10 @@ public class Mitarix_Spear : MonoBehaviour
             yield break;
         var t = new float();
         t = Time.time;
-        // After 0.095 s, layer 13 is restored unless the spear has stopped in the meantime.
+        // After 0.095 s, layer 13 is restored unless the spear has stopped or been killed in the meantime.
         while (Time.time - t < .095f)
             yield return null;
-        if (!flying)
+        if (!flying || killed)
             yield break;
         myGO.layer = 13;
     }

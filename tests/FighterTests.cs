@@ -135,6 +135,7 @@ public class FighterTests : Game
 		Assert.Equal(60, Spear.myRigidbody.velocity.magnitude, 3);
 		Run("frames 30");
 		Assert.True(Spear.myRigidbody.velocity.y < 0);
+		Assert.Equal(10, Spear.gameObject.layer);
 		Run("send HeroSpear EnableIt 1");
 		Assert.True(Spear.killed);
 		Assert.False(Spear.flying);

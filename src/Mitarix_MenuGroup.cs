@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Mitarix_MenuGroup : MonoBehaviour
@@ -33,12 +30,11 @@ public class Mitarix_MenuGroup : MonoBehaviour
 
 	public virtual void Controls(int i)
 	{
-		buttons[0].refText.Write(PlayerPrefs.GetString(RuntimeServices
-				.op_Addition(RuntimeServices.op_Addition("p", (object)i), "up")));
-		buttons[1].refText.Write(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("p", (object)i), "down")));
-		buttons[2].refText.Write(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("p", (object)i), "left")));
-		buttons[3].refText.Write(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("p", (object)i), "right")));
-		buttons[4].refText.Write(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("p", (object)i), "dash")));
+		buttons[0].refText.Write(PlayerPrefs.GetString("p" + i + "up"));
+		buttons[1].refText.Write(PlayerPrefs.GetString("p" + i + "down"));
+		buttons[2].refText.Write(PlayerPrefs.GetString("p" + i + "left"));
+		buttons[3].refText.Write(PlayerPrefs.GetString("p" + i + "right"));
+		buttons[4].refText.Write(PlayerPrefs.GetString("p" + i + "dash"));
 	}
 
 	public virtual void Main()

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -65,7 +63,7 @@ public class Mitarix_Pickable : MonoBehaviour
 			myRigidbody.mass = 0.5f;
 			epicSomething = false;
 			myGO.layer = 31;
-			myGO.name = RuntimeServices.op_Addition(string.Empty, (object)s.name[0]);
+			myGO.name = s.name[0].ToString();
 			myT.position = p;
 			myRigidbody.AddForce((Vector2)((Vector3)(v * 1.1f) + new Vector3(0, 1000)));
 			if (!hasShadow)

@@ -1,8 +1,5 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang;
 using UnityScript.Lang;
 [System.Serializable]
 public class Mitarix_Player : MonoBehaviour
@@ -698,7 +695,7 @@ public class Mitarix_SoundGod : MonoBehaviour
 	public virtual void Request(Transform t, AudioClip sound, float pitch, float volume)
 	{
 		int ii;
-		for (ii = 0; ii < UnityScript.Lang.Extensions.get_length((System.Array)allSounds); ii++)
+		for (ii = 0; ii < allSounds.Length; ii++)
 		{
 			if (allSounds[ii].available)
 			{
@@ -709,7 +706,7 @@ public class Mitarix_SoundGod : MonoBehaviour
 				ii = 2000;
 			}
 		}
-		if (ii == UnityScript.Lang.Extensions.get_length((System.Array)allSounds))
+		if (ii == allSounds.Length)
 		{
 			returnSound = allSounds[ii - Random.Range(5, 10)];
 			returnSound.myHero = t;
@@ -720,7 +717,7 @@ public class Mitarix_SoundGod : MonoBehaviour
 	public virtual void RequestFollow(Transform t, AudioClip sound, float pitch, float volume)
 	{
 		int ii;
-		for (ii = 0; ii < UnityScript.Lang.Extensions.get_length((System.Array)allSounds); ii++)
+		for (ii = 0; ii < allSounds.Length; ii++)
 		{
 			if (allSounds[ii].available)
 			{
@@ -731,7 +728,7 @@ public class Mitarix_SoundGod : MonoBehaviour
 				ii = 2000;
 			}
 		}
-		if (ii == UnityScript.Lang.Extensions.get_length((System.Array)allSounds))
+		if (ii == allSounds.Length)
 		{
 			returnSound = allSounds[ii - Random.Range(5, 10)];
 			returnSound.myHero = t;

@@ -316,9 +316,4 @@ namespace UnityScript.Lang
 	{
 		public static readonly IEnumerator EmptyEnumerator = new object[0].GetEnumerator();
 	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) => a.Length;
-	}
 }

@@ -65,7 +65,7 @@ public class Mitarix_Pickable : MonoBehaviour
 			myGO.layer = 31;
 			myGO.name = s.name[0].ToString();
 			myT.position = p;
-			myRigidbody.AddForce((Vector2)((Vector3)(v * 1.1f) + new Vector3(0, 1000)));
+			myRigidbody.AddForce(v * 1.1f + new Vector3(0, 1000));
 			if (!hasShadow)
 			{
 				myShadow = Mitarix_ShadowGod.instance.Request(myT);

@@ -32,8 +32,7 @@ public class Mitarix_PickableGod : MonoBehaviour
 
 	public virtual Mitarix_Pickable Request(Transform t, Vector3 v, Sprite s)
 	{
-		int i = default(int);
-		for (i = 0; i < allItems.Length; i++)
+		for (int i = 0; i < allItems.Length; i++)
 			if (allItems[i].available)
 			{
 				returnItem = allItems[i];

@@ -42,7 +42,7 @@ public class Mitarix_Player : MonoBehaviour
 	public virtual void Start()
 	{
 		didStart = true;
-		myT = base.transform;
+		myT = transform;
 		pickables = Mitarix_PickableGod.instance;
 		master = Mitarix_EnemyGod.instance;
 		myHero.dead = true;
@@ -64,12 +64,12 @@ public class Mitarix_Player : MonoBehaviour
 		myHero.maxVel = 30;
 		myHero.maxVel = (int)(myHero.maxVel * (runSpeed * 10));
 		myHero.Reset();
-		((Renderer)enemySign).enabled = true;
+		enemySign.enabled = true;
 		if (sh)
 		{
 			myHero.shield.active = true;
 			myHero.shieldOn = true;
-			((SpriteRenderer)(object)myHero.shield.GetComponent(typeof(SpriteRenderer))).sprite = master.shields[Random.Range(0, ((System.Array)master.shields).Length - 1)];
+			((SpriteRenderer)myHero.shield.GetComponent(typeof(SpriteRenderer))).sprite = master.shields[Random.Range(0, master.shields.Length - 1)];
 		}
 		if (he || storyEnemy)
 		{
@@ -80,7 +80,7 @@ public class Mitarix_Player : MonoBehaviour
 		{
 			myHero.armor.active = true;
 			myHero.armorOn = true;
-			((SpriteRenderer)(object)myHero.armor.GetComponent(typeof(SpriteRenderer))).sprite = master.armors[Random.Range(0, ((System.Array)master.armors).Length)];
+			((SpriteRenderer)myHero.armor.GetComponent(typeof(SpriteRenderer))).sprite = master.armors[Random.Range(0, master.armors.Length)];
 		}
 		if (sp)
 		{
@@ -127,33 +127,33 @@ public class Mitarix_Player : MonoBehaviour
 		if (myLevel <= 2)
 		{
 			myHero.ReSkin(levelSkins[0], false);
-			((SpriteRenderer)(object)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(0, 2)];
+			((SpriteRenderer)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(0, 2)];
 		}
 		else if (myLevel <= 3)
 		{
 			myHero.ReSkin(levelSkins[1], false);
-			((SpriteRenderer)(object)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(0, 3)];
+			((SpriteRenderer)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(0, 3)];
 		}
 		else if (myLevel <= 4)
 		{
 			myHero.ReSkin(levelSkins[2], false);
-			((SpriteRenderer)(object)myHero.shield.GetComponent(typeof(SpriteRenderer))).sprite = master.shields[((System.Array)master.shields).Length - 1];
-			((SpriteRenderer)(object)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(4, ((System.Array)master.helmets).Length)];
+			((SpriteRenderer)myHero.shield.GetComponent(typeof(SpriteRenderer))).sprite = master.shields[master.shields.Length - 1];
+			((SpriteRenderer)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(4, master.helmets.Length)];
 		}
 		else if (myLevel <= 5)
 		{
 			myHero.ReSkin(levelSkins[3], false);
-			((SpriteRenderer)(object)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(1, 3)];
+			((SpriteRenderer)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(1, 3)];
 		}
 		else
 		{
 			myHero.ReSkin(levelSkins[4], false);
-			((SpriteRenderer)(object)myHero.shield.GetComponent(typeof(SpriteRenderer))).sprite = master.shields[((System.Array)master.shields).Length - 1];
-			((SpriteRenderer)(object)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(0, ((System.Array)master.helmets).Length)];
+			((SpriteRenderer)myHero.shield.GetComponent(typeof(SpriteRenderer))).sprite = master.shields[master.shields.Length - 1];
+			((SpriteRenderer)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[Random.Range(0, master.helmets.Length)];
 		}
 		if (storyEnemy)
 		{
-			((SpriteRenderer)(object)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[3];
+			((SpriteRenderer)myHero.helmet.GetComponent(typeof(SpriteRenderer))).sprite = master.helmets[3];
 		}
 		myHero.myLevel = myLevel;
 		targetPosition = target.position;
@@ -172,7 +172,7 @@ public class Mitarix_Player : MonoBehaviour
 		}
 		if (myHero.dead)
 		{
-			((Renderer)enemySign).enabled = false;
+			enemySign.enabled = false;
 			master.OneDeath(myHero.whoShotYa);
 			dead = true;
 			return;
@@ -300,7 +300,7 @@ public class Mitarix_Player : MonoBehaviour
 		}
 		if (storyEnemy)
 		{
-			if (myHero.onFloor && (bool)Physics2D.Raycast((Vector2)myHero.myTransform.position, (Vector2)new Vector3(myHero.arrowVector.x, (float)0, (float)0), (float)25, 512))
+			if (myHero.onFloor && Physics2D.Raycast(myHero.myTransform.position, new Vector3(myHero.arrowVector.x, 0, 0), 25, 512))
 			{
 				myHero.arrowVector.y = 100;
 				myHero.superButton = true;
@@ -317,7 +317,7 @@ public class Mitarix_Player : MonoBehaviour
 		{
 			if (Mathf.Abs(myDirection.x) > Random.Range(15, 18))
 			{
-				myHero.arrowVector = myHero.arrowVector + (Vector2)new Vector3(fakeDirection.x, (float)0, (float)0);
+				myHero.arrowVector = myHero.arrowVector + new Vector2(fakeDirection.x, 0);
 			}
 			else
 			{
@@ -329,7 +329,7 @@ public class Mitarix_Player : MonoBehaviour
 		{
 			if (Mathf.Abs(myDirection.x) < Random.Range(25, 28))
 			{
-				myHero.arrowVector = myHero.arrowVector + (Vector2)new Vector3(-fakeDirection.x, (float)0, (float)0);
+				myHero.arrowVector = myHero.arrowVector + new Vector2(-fakeDirection.x, 0);
 			}
 			else
 			{
@@ -353,7 +353,7 @@ public class Mitarix_Player : MonoBehaviour
 					}
 				}
 			}
-			myHero.arrowVector = (Vector2)myDirection;
+			myHero.arrowVector = myDirection;
 			myHero.superButton = true;
 			StartCoroutine(AttackDelay());
 		}
@@ -361,7 +361,7 @@ public class Mitarix_Player : MonoBehaviour
 		{
 			if ((myDirection.y > 35) && !myEnemy.dead && !myHero.ricochet)
 			{
-				myHero.arrowVector = (Vector2)myDirection;
+				myHero.arrowVector = myDirection;
 				myHero.superButton = true;
 				StartCoroutine(AttackDelay());
 			}
@@ -382,7 +382,7 @@ public class Mitarix_Player : MonoBehaviour
 	{
 		yield return null;
 		thisDelay = 3;
-		((Component)myHero).gameObject.layer = 28;
+		myHero.gameObject.layer = 28;
 		shouldAttack = false;
 		thisTime = Time.time;
 		while (Time.time - thisTime < 2)
@@ -409,7 +409,7 @@ public class Mitarix_Player : MonoBehaviour
 		yield return null;
 		myHero.myRigidbody.velocity = Vector3.zero;
 		thisDelay = 3;
-		((Component)myHero).gameObject.layer = 28;
+		myHero.gameObject.layer = 28;
 		shouldAttack = false;
 		thisTime = Time.time;
 		while (Time.time - thisTime < 2)
@@ -451,9 +451,9 @@ public class Mitarix_Rock : MonoBehaviour
 	public LineRenderer flailChain;
 	public virtual void Awake()
 	{
-		myGO = base.gameObject;
+		myGO = gameObject;
 		rig = GetComponent<Rigidbody2D>();
-		myT = base.transform;
+		myT = transform;
 	}
 	public virtual void OnCollisionExit2D(Collision2D c)
 	{
@@ -465,7 +465,7 @@ public class Mitarix_Rock : MonoBehaviour
 	public virtual void Throw(Transform p1)
 	{
 		getBack = true;
-		rig.gravityScale = (float)0;
+		rig.gravityScale = 0;
 		getBacker = p1;
 	}
 	public virtual void OnEnable()
@@ -475,20 +475,20 @@ public class Mitarix_Rock : MonoBehaviour
 	public virtual IEnumerator Hit()
 	{
 		yield return null;
-		rig.gravityScale = (float)1;
+		rig.gravityScale = 1;
 	}
 	public virtual void Update()
 	{
 		if (getBack)
 		{
-			distanceTo = (Vector2)(getBacker.position - myT.position);
+			distanceTo = getBacker.position - myT.position;
 			if (distanceTo.sqrMagnitude < 20)
 			{
 				getBack = false;
-				rig.gravityScale = (float)1;
+				rig.gravityScale = 1;
 			}
-			rig.AddForce(distanceTo * (float)10);
-			myT.rotation = Quaternion.FromToRotation(new Vector3((float)1, 0.1f, (float)0), rig.velocity);
+			rig.AddForce(distanceTo * 10);
+			myT.rotation = Quaternion.FromToRotation(new Vector3(1, 0.1f, 0), rig.velocity);
 		}
 		else
 		{
@@ -510,7 +510,7 @@ public class Mitarix_Rock : MonoBehaviour
 	}
 	public virtual IEnumerator GetBack(Transform t)
 	{
-		rig.gravityScale = (float)0;
+		rig.gravityScale = 0;
 		getBacker = t;
 		getBack = true;
 		return UnityScript.Lang.UnityRuntimeServices.EmptyEnumerator;
@@ -530,20 +530,20 @@ public class Mitarix_Shadow : MonoBehaviour
 		{
 			available = true;
 		}
-		myGO = base.gameObject;
+		myGO = gameObject;
 	}
 	public virtual void Update()
 	{
 		if (!available)
 		{
-			Vector3 position = base.transform.position;
+			Vector3 position = transform.position;
 			position.x = myHero.position.x;
-			base.transform.position = position;
+			transform.position = position;
 			if (yToo)
 			{
-				position = base.transform.position;
+				position = transform.position;
 				position.y = myHero.position.y;
-				base.transform.position = position;
+				transform.position = position;
 			}
 		}
 	}
@@ -609,9 +609,9 @@ public class Mitarix_Sound : MonoBehaviour
 		{
 			available = true;
 		}
-		myTransform = base.transform;
-		myGO = base.gameObject;
-		myAudio = (AudioSource)(object)myGO.GetComponent(typeof(AudioSource));
+		myTransform = transform;
+		myGO = gameObject;
+		myAudio = (AudioSource)myGO.GetComponent(typeof(AudioSource));
 		if (myAudio == null)
 		{
 			forgetIt = true;

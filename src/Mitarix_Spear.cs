@@ -74,7 +74,7 @@ public class Mitarix_Spear : MonoBehaviour
         picked = false;
         // Only the direction of vel is used. The speed comes from SpearRoutine: 70, or 60 once
         // heavy.
-        vel = (vel).normalized;
+        vel = vel.normalized;
         tipWay = Vector3.right;
         myGO.layer = 13;
         ricochet = false;
@@ -152,8 +152,7 @@ public class Mitarix_Spear : MonoBehaviour
 
     public virtual void OnCollisionEnter2D(Collision2D c)
     {
-        GameObject g;
-        g = c.gameObject;
+        GameObject g = c.gameObject;
         // vel is reversed here, so the -vel force in Ricochet pushes the pickup along the original
         // flight. Layers 8, 29 and 10 push it back instead.
         if (g.layer == 9)
@@ -177,8 +176,7 @@ public class Mitarix_Spear : MonoBehaviour
     {
         if (!flying)
             yield break;
-        var t2 = new float();
-        t2 = Time.time;
+        var t2 = Time.time;
         // Waits 0.1 s, then subtracts 0.1 from vel.y every frame until one second has passed. At
         // 60 fps that is about 54 frames, or -5.4, so the drop depends on frame rate.
         while (Time.time - t2 < .1f)
@@ -261,8 +259,7 @@ public class Mitarix_Spear : MonoBehaviour
     {
         if (!flying)
             yield break;
-        var t = new float();
-        t = Time.time;
+        var t = Time.time;
         // After 0.095 s, layer 13 is restored unless the spear has stopped or been killed in the meantime.
         while (Time.time - t < .095f)
             yield return null;

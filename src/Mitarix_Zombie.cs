@@ -43,7 +43,7 @@ public class Mitarix_Zombie : MonoBehaviour
             // maxVel), x is reset to 1.5 (0.15 × 10).
             myRigidbody.AddForce(moveVector * 100);
             if (Mathf.Abs(myRigidbody.velocity.x) > maxVel * 2)
-                myRigidbody.velocity = new Vector2(((moveVector.x)) * maxVel, myRigidbody.velocity.y);
+                myRigidbody.velocity = new Vector2(moveVector.x * maxVel, myRigidbody.velocity.y);
         }
     }
 

@@ -19,9 +19,7 @@ public class SwipeController : MonoBehaviour
         hero = (Mitarix_Hero) GameObject.Find("Hero").GetComponent(typeof(Mitarix_Hero));
         m_lLineRenderer = (LineRenderer) GetComponent(typeof(LineRenderer));
         cinemaCamera = (Camera) GameObject.Find("Cinema Camera").GetComponent(typeof(Camera));
-        SwipeController controller = this;
-        Touch emptyTouch = new Touch();
-        controller.currentTouch = emptyTouch;
+        currentTouch = new Touch();
     }
 
     public virtual void Update()
@@ -34,8 +32,7 @@ public class SwipeController : MonoBehaviour
             // Each frame with a touch appends one vertex, so the trail grows until the touch ends.
             numberOfPoints++;
             m_lLineRenderer.SetVertexCount(numberOfPoints);
-            var v3 = new Vector3(0, 0, 0);
-            v3 = touchpos;
+            Vector3 v3 = touchpos;
             // z = 1 places the point one unit in front of the camera.
             v3.z = 1;
             var vector = cinemaCamera.ScreenToWorldPoint(v3);
@@ -50,8 +47,7 @@ public class SwipeController : MonoBehaviour
 
     public virtual Vector2 getTouchPosition()
     {
-        var i = 0;
-        for (; i < Input.touches.Length; i++)
+        for (var i = 0; i < Input.touches.Length; i++)
         {
             var t = Input.touches[i];
             if (t.phase != TouchPhase.Ended)

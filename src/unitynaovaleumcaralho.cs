@@ -22,7 +22,6 @@ public class unitynaovaleumcaralho : MonoBehaviour {
 		float initCamSize = 0;
 		if(initScreenH != Screen.height){
 			initScreenH=Screen.height;
-			initCamSize = 0;
 			initCamSize = Screen.height*.5f;
 			while(initCamSize>240){
 				initCamSize *=.5f;

@@ -10,10 +10,6 @@ public class Mitarix_MenuGroup : MonoBehaviour
 
 	public bool controlsMenu;
 
-	public Mitarix_MenuGroup()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		MyStart();
@@ -35,9 +31,5 @@ public class Mitarix_MenuGroup : MonoBehaviour
 		buttons[2].refText.Write(PlayerPrefs.GetString("p" + i + "left"));
 		buttons[3].refText.Write(PlayerPrefs.GetString("p" + i + "right"));
 		buttons[4].refText.Write(PlayerPrefs.GetString("p" + i + "dash"));
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -10,10 +10,6 @@ public class Mitarix_MinoAnim : MonoBehaviour
 
 	public ParticleSystem gravelP;
 
-	public Mitarix_MinoAnim()
-	{
-	}
-
 	public virtual void HitFloor()
 	{
 		boss.FloorHit();
@@ -38,9 +34,5 @@ public class Mitarix_MinoAnim : MonoBehaviour
 	{
 		gravel.Play();
 		gravelP.Play();
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -6,16 +6,8 @@ public class Mitarix_MinoHead : MonoBehaviour
 {
 	public Mitarix_Boss2 boss;
 
-	public Mitarix_MinoHead()
-	{
-	}
-
 	public virtual void OnTriggerEnter2D(Collider2D c)
 	{
 		if (c.gameObject.layer == 10 || c.gameObject.layer == 13) if (c.gameObject.name != "e" && c.transform != boss.myTransform) StartCoroutine(boss.Hurt());
-	}
-
-	public virtual void Main()
-	{
 	}
 }

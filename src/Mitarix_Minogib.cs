@@ -8,10 +8,6 @@ public class Mitarix_Minogib : MonoBehaviour
 
 	private Transform myT;
 
-	public Mitarix_Minogib()
-	{
-	}
-
 	public virtual void Start()
 	{
 		myT = this.transform;
@@ -26,9 +22,5 @@ public class Mitarix_Minogib : MonoBehaviour
 	{
 		myT.position = rootBone.position;
 		myT.rotation = rootBone.rotation;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

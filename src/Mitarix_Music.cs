@@ -33,10 +33,6 @@ public class Mitarix_Music : MonoBehaviour
 
 	public bool menuVersion;
 
-	public Mitarix_Music()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		if (instance != null)
@@ -74,9 +70,5 @@ public class Mitarix_Music : MonoBehaviour
 			if (follow) this.transform.position = myHero.position;
 			if (!myAudio.isPlaying && !neverDeactivate) available = true;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -36,10 +36,6 @@ public class Mitarix_Pickable : MonoBehaviour
 
 	public bool epicSomething;
 
-	public Mitarix_Pickable()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		available = true;
@@ -185,9 +181,5 @@ public class Mitarix_Pickable : MonoBehaviour
 				StartCoroutine(RemoveIt());
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -15,10 +15,6 @@ public class Mitarix_PickableGod : MonoBehaviour
 
 	public Transform floorItemT;
 
-	public Mitarix_PickableGod()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		instance = this;
@@ -52,9 +48,5 @@ public class Mitarix_PickableGod : MonoBehaviour
 	public virtual void Drop(Mitarix_Pickable s)
 	{
 		if (floorItemT == s.myT) floorItem = false;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

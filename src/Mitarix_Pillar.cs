@@ -10,10 +10,6 @@ public class Mitarix_Pillar : MonoBehaviour
 
 	private Quaternion initRot;
 
-	public Mitarix_Pillar()
-	{
-	}
-
 	public virtual void Start()
 	{
 		myT = transform;
@@ -23,9 +19,5 @@ public class Mitarix_Pillar : MonoBehaviour
 	public virtual void Update()
 	{
 		myT.rotation = Quaternion.Slerp(initRot, Quaternion.FromToRotation(Vector3.up, new Vector3(firstChain.position.x - myT.position.x, 20)), 0.1f);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -90,10 +90,7 @@ public class Mitarix_Player : MonoBehaviour
 			}
 			myHero.Spear(true);
 		}
-		if (myLevel < 3)
-		{
-		}
-		else
+		if (myLevel >= 3)
 		{
 			myHero.ricochetOff = false;
 		}

@@ -7,7 +7,7 @@ public class SwipeController : MonoBehaviour
     [NonSerialized]
     private static float MIN_SWIPE_LENGTH = 50;
     private Mitarix_Hero hero;
-    private LineRenderer m_lLineRenderer;
+    private LineRenderer lineRenderer;
     private int numberOfPoints;
     private Camera cinemaCamera;
     private Touch currentTouch;
@@ -17,7 +17,7 @@ public class SwipeController : MonoBehaviour
         // Objects are looked up by name on every enable. If one is missing, the GetComponent call
         // throws.
         hero = (Mitarix_Hero) GameObject.Find("Hero").GetComponent(typeof(Mitarix_Hero));
-        m_lLineRenderer = (LineRenderer) GetComponent(typeof(LineRenderer));
+        lineRenderer = (LineRenderer) GetComponent(typeof(LineRenderer));
         cinemaCamera = (Camera) GameObject.Find("Cinema Camera").GetComponent(typeof(Camera));
         currentTouch = new Touch();
     }
@@ -31,17 +31,17 @@ public class SwipeController : MonoBehaviour
         {
             // Each frame with a touch appends one vertex, so the trail grows until the touch ends.
             numberOfPoints++;
-            m_lLineRenderer.SetVertexCount(numberOfPoints);
+            lineRenderer.SetVertexCount(numberOfPoints);
             Vector3 v3 = touchpos;
             // z = 1 places the point one unit in front of the camera.
             v3.z = 1;
             var vector = cinemaCamera.ScreenToWorldPoint(v3);
-            m_lLineRenderer.SetPosition(numberOfPoints - 1, vector);
+            lineRenderer.SetPosition(numberOfPoints - 1, vector);
         }
         else
         {
             numberOfPoints = 0;
-            m_lLineRenderer.SetVertexCount(0);
+            lineRenderer.SetVertexCount(0);
         }
     }
 

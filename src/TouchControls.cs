@@ -71,18 +71,18 @@ public class TouchControls : MonoBehaviour {
 			}
 			i++;
 		}
-		int i_0= 0;
-		while (i_0 < Input.touches.Length) {
-			if (Input.touches[i_0].fingerId == joypadFingerId) {
-				Vector3 finger_pos_0 = sceneCamera.ScreenToWorldPoint( Input.touches[i_0].position );
+		int j= 0;
+		while (j < Input.touches.Length) {
+			if (Input.touches[j].fingerId == joypadFingerId) {
+				Vector3 finger_pos = sceneCamera.ScreenToWorldPoint( Input.touches[j].position );
 				Vector3 joypad_pos = joypad.transform.position;
-				Vector2 direction = new Vector2 (finger_pos_0.x - joypad_pos.x, finger_pos_0.y - joypad_pos.y);
+				Vector2 direction = new Vector2 (finger_pos.x - joypad_pos.x, finger_pos.y - joypad_pos.y);
 				direction = direction / joypadScale;
 				direction = Vector2.ClampMagnitude (direction, 1.0f);
 				joypadHorizontalAxis = direction.x;
 				joypadVerticalAxis = direction.y;
 			}
-			i_0++;
+			j++;
 		}
 		if (joypadFingerId != -1) {
 			joypadRenderer.enabled = true;
